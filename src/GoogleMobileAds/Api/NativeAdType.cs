@@ -1,0 +1,10 @@
+namespace GoogleMobileAds.Api
+{
+    /// <summary>
+    /// Kind of native ad to load.
+    /// </summary>
+    public enum NativeAdType
+    {
+        CustomTemplate
+    }
+}

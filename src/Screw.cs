@@ -1,0 +1,274 @@
+using UnityEngine;
+
+public class Screw : MonoBehaviour
+{
+    public static Screw Instancce;
+
+    public RectTransform box_point;
+
+    public RectTransform screw_pos;
+
+    public bool bubbt;
+
+    private GameObject draggedObject;
+
+    private RaycastHit2D hit;
+
+    public bool isTarget = false;
+
+    private bool draggingItem = false;
+
+    private GameObject placeHolder;
+
+    public GameObject scrrew;
+
+    private Vector2 touchOffset;
+    private bool drage = false;
+    private bool move = false;
+
+    private bool box_back = false;
+    public GameObject box;
+
+    public GameObject Next_scene;
+
+    float go = 0.02f;
+    float goo = 0.02f;
+    float go2 = 0.02f;
+    float goo2 = 0.02f;
+    float go3 = 0.02f;
+    float goo3 = 0.02f;
+    float go4 = 0.02f;
+    float goo4 = 0.02f;
+    bool enable = true;
+    bool drage1 = true;
+    bool Lala = true;
+    bool check = false;
+    // Start is called before the first frame update
+    void Start()
+    {
+        Instancce = this;
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // fuk is unused, so every shrink and grow step below is a fixed amount per call, not per
+        // second.
+        float fuk = Time.deltaTime;
+        if(drage == true && drage1 == true)
+        {
+            DragOrPickUp();
+            // Lala stops the dent overlays from being set opaque again on later frames; they are
+            // only hidden one by one as each dent is cleared.
+            if (Lala == true)
+            {
+                Lala = false;
+                check=true;
+            }
+        }
+        if(check==true)
+        {
+            check = false;
+            GameObject.Find("dent0").GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 1f);
+            GameObject.Find("dent022").GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 1f);
+            GameObject.Find("dent03").GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 1f);
+            GameObject.Find("dent04").GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 1f);
+        }
+        
+        // After all dents are cleared, the tool moves 2 world units a frame toward screw_pos; the
+        // exact equality test works because MoveTowards lands on the target once the distance is
+        // under the step.
+        if (move == true)
+        {
+            transform.position = Vector3.MoveTowards(transform.position, screw_pos.position, 2f);
+            
+            
+            if (transform.position == screw_pos.position)
+            {
+                move = false;
+                // GameObject.Find only sees active objects, so these names must still be active
+                // here or the call returns null.
+                GameObject.Find("front_box").SetActive(false);
+                GameObject.Find("open_box").SetActive(false);
+                GameObject.Find("scrow").SetActive(false);
+                GameObject.Find("wind").SetActive(false);
+                box.SetActive(true);
+                Invoke("wait", 1f);
+                GameObject.Find("pipe").GetComponent<pipe>().end();
+                GameObject.Find("sop").GetComponent<sop>().Saii();
+                GameObject.Find("car").GetComponent<BoxCollider2D>().enabled = false;
+                Next_scene.SetActive(true);
+
+                
+            }
+        }
+    }
+
+    private Vector2 CurrentTouchPosition
+    {
+        get
+        {
+            
+            // The mouse position is used for touch as well; on mobile Unity maps a single touch to
+            // the mouse input.
+            return Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        }
+    }
+
+    void DragOrPickUp()
+    {
+       
+            var inputPosition = CurrentTouchPosition;
+
+            if (draggingItem)
+            {
+                transform.position = inputPosition + touchOffset;
+                GameObject.Find("car").GetComponent<BoxCollider2D>().enabled = true;
+            }
+            
+        else
+        {
+            // isTarget is never set to true in this class, so any hit under the cursor starts a
+            // drag.
+            RaycastHit2D[] touches = Physics2D.RaycastAll(inputPosition, inputPosition, 0.5f);
+            if (touches.Length > 0)
+            {
+                if (isTarget == false)
+                {
+                    // The object taken is whatever the first ray hit returns, and touchOffset
+                    // keeps it from snapping to the cursor.
+                    hit = touches[0];
+                    if (hit.transform != null)
+                    {
+                        draggingItem = true;
+                        draggedObject = hit.transform.gameObject;
+                        // A new empty GameObject is created every time a drag starts, and it is
+                        // not destroyed here.
+                        placeHolder = new GameObject();
+                        placeHolder.transform.position = draggedObject.transform.position;
+                        touchOffset = (Vector2)hit.transform.position - inputPosition;
+                        GameObject.Find("car").GetComponent<BoxCollider2D>().enabled = true;
+                        GameObject.Find("dent").GetComponent<BoxCollider2D>().enabled = true;
+                        GameObject.Find("dent2").GetComponent<BoxCollider2D>().enabled = true;
+                        GameObject.Find("dent3").GetComponent<BoxCollider2D>().enabled = true;
+                        GameObject.Find("dent4").GetComponent<BoxCollider2D>().enabled = true;
+
+                    }
+                }
+
+            }
+        }
+    }
+
+    public void Drage_g()
+    {
+        drage = true;
+    }
+   
+
+    /// <summary>
+    /// Each physics step while touching a dent shrinks or changes it by fixed amounts, so the speed
+    /// depends on the physics rate.
+    /// </summary>
+    public void OnTriggerStay2D(Collider2D coll)
+    {
+        if (coll.gameObject.tag == "dentt")
+        {
+            Invoke("wait", 2f);
+           
+
+            // dent shrinks by 0.02 a step until an axis reaches zero or below; then that axis's
+            // step is set to 0 and stays there.
+            if (GameObject.Find("dent").transform.localScale.y <= 0f)
+            {
+                go = 0f;
+            }
+            if (GameObject.Find("dent").transform.localScale.x <= 0f)
+            {
+                goo = 0f;
+            }
+            GameObject.Find("dent").transform.localScale = new Vector3(GameObject.Find("dent").transform.localScale.x - go, GameObject.Find("dent").transform.localScale.y - goo, GameObject.Find("dent").transform.localScale.z);
+            if (go <= 0f && goo <= 0f)
+            {
+                GameObject.Find("dent0").GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 0f);
+            }
+        }
+        if (coll.gameObject.tag == "dentt2")
+        {
+            Invoke("wait", 2f);
+            // For dent2, dent3 and dent4 the step is set to 0 as soon as the scale is
+            // non-negative, so with a positive start scale the first contact alone clears that
+            // dent.
+            if (GameObject.Find("dent2").transform.localScale.y >= 0f)
+            {
+                go2 = 0f;
+            }
+            if (GameObject.Find("dent2").transform.localScale.x >= 0f)
+            {
+                goo2 = 0f;
+            }
+            GameObject.Find("dent2").transform.localScale = new Vector3(GameObject.Find("dent2").transform.localScale.x + goo2, GameObject.Find("dent2").transform.localScale.y + go2, GameObject.Find("dent2").transform.localScale.z);
+            if (go2 <= 0f && goo2 <= 0f)
+            {
+                GameObject.Find("dent022").GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 0f);
+            }
+        }
+        if (coll.gameObject.tag == "dentt3")
+        {
+            Invoke("wait", 2f);
+            if (GameObject.Find("dent3").transform.localScale.y >= 0f)
+            {
+                go3 = 0f;
+            }
+            if (GameObject.Find("dent3").transform.localScale.x >= 0f)
+            {
+                goo3 = 0f;
+            }
+            GameObject.Find("dent3").transform.localScale = new Vector3(GameObject.Find("dent3").transform.localScale.x + goo3, GameObject.Find("dent3").transform.localScale.y + go3, GameObject.Find("dent3").transform.localScale.z);
+            if (go3 <= 0f && goo3 <= 0f)
+            {
+                GameObject.Find("dent03").GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 0f);
+            }
+        }
+        if (coll.gameObject.tag == "dentt4")
+        {
+            Invoke("wait", 2f);
+            if (GameObject.Find("dent4").transform.localScale.y >= 0f)
+            {
+                go4 = 0f;
+            }
+            if (GameObject.Find("dent4").transform.localScale.x >= 0f)
+            {
+                goo4 = 0f;
+            }
+            GameObject.Find("dent4").transform.localScale = new Vector3(GameObject.Find("dent4").transform.localScale.x + goo4, GameObject.Find("dent4").transform.localScale.y + go4, GameObject.Find("dent4").transform.localScale.z);
+            if (go4 <= 0f && goo4 <= 0f)
+            {
+                GameObject.Find("dent04").GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 0f);
+
+            }
+        }
+
+        // All eight steps must be zero; then the dent colliders are turned off and the move to
+        // screw_pos starts.
+        if ((go == 0) && (goo == 0) && (go2 == 0) && (goo2 == 0) && (go3 == 0) && (goo3 == 0) && (go4 == 0) && (goo4 == 0))
+        {
+
+            GameObject.Find("dent").GetComponent<BoxCollider2D>().enabled = false;
+            GameObject.Find("dent2").GetComponent<BoxCollider2D>().enabled = false;
+            GameObject.Find("dent3").GetComponent<BoxCollider2D>().enabled = false;
+            GameObject.Find("dent4").GetComponent<BoxCollider2D>().enabled = false;
+            enable = false;
+            drage1 = false;
+            move = true;
+        }
+    }
+
+    void wait()
+    {
+        
+    }
+
+  
+}

@@ -1,0 +1,163 @@
+/*
+ * Slides a five-item tyre picker in and scrolls it with two buttons. gas calls _start, the panel
+ * slides right to stop_pos, and left_side's _back_start sends it left to initial_pos, where it
+ * starts pad1 and stops updating. The upper button steps the row toward t0, the lower toward t4;
+ * hidden items keep their positions so they can reappear in place.
+ */
+using UnityEngine;
+using UnityEngine.UI;
+
+public class pad : MonoBehaviour
+{
+	public static pad instance;
+
+	private bool _star;
+
+	private bool _back;
+
+	public GameObject t0;
+
+	public GameObject t1;
+
+	public GameObject t2;
+
+	public GameObject t3;
+
+	public GameObject t4;
+
+	public RectTransform stop_pos;
+
+	public RectTransform initial_pos;
+
+	public Button uperButton;
+
+	public Button lowerButton;
+
+	private int Count1;
+
+	private int Count;
+
+	private bool flagy = true;
+
+	private bool flage = true;
+
+	private bool flage1 = true;
+
+	private void Start()
+	{
+		// Other scripts reach the panel only through instance, so it must be set here before gas
+		// or left_side call it.
+		instance = this;
+		Button component = uperButton.GetComponent<Button>();
+		component.onClick.AddListener(TaskOnClick);
+		Button component2 = lowerButton.GetComponent<Button>();
+		component2.onClick.AddListener(TaskOnClick1);
+	}
+
+	private void Update()
+	{
+		if (_star)
+		{
+			if (base.transform.position.x < stop_pos.position.x && flagy)
+			{
+				base.transform.Translate(2f * Time.deltaTime, 0f, 0f);
+			}
+			if (_back)
+			{
+				// Clearing flagy stops the rightward slide for good once the return begins.
+				flagy = false;
+				if (base.transform.position.x > initial_pos.position.x)
+				{
+					base.transform.Translate(-2f * Time.deltaTime, 0f, 0f);
+				}
+				else
+				{
+					pad1.instance._start();
+					_star = false;
+				}
+			}
+		}
+	}
+
+	public void _start()
+	{
+		_star = true;
+	}
+
+	public void _back_start()
+	{
+		_back = true;
+	}
+
+	/// <summary>
+	/// Upper button. From rest: t0 appears, t1 and t2 shift into t2's and t3's slots, t3 hides;
+	/// flage stays cleared so another press does nothing until the lower button steps back.
+	/// </summary>
+	private void TaskOnClick()
+	{
+		if (Count1 == 0 && flage)
+		{
+			Count = 1;
+			t0.SetActive(value: true);
+			t1.transform.position = t2.transform.position;
+			t2.transform.position = t3.transform.position;
+			t3.SetActive(value: false);
+			flage = false;
+		}
+		else if (Count1 == 1)
+		{
+			Count1 = 2;
+			Count = 0;
+			t1.SetActive(value: true);
+			t2.transform.position = t3.transform.position;
+			t3.transform.position = t4.transform.position;
+			t4.SetActive(value: false);
+			flage1 = true;
+		}
+		else if (Count1 == 2 && flage)
+		{
+			Count = 1;
+			Vector3 position = t2.transform.position;
+			t0.SetActive(value: true);
+			t2.transform.position = t3.transform.position;
+			t1.transform.position = position;
+			t3.SetActive(value: false);
+			flage = false;
+		}
+	}
+
+	private void TaskOnClick1()
+	{
+		if (Count == 0 && flage1)
+		{
+			Count1 = 1;
+			Vector3 position = t2.transform.position;
+			t2.transform.position = t1.transform.position;
+			t3.transform.position = position;
+			t1.SetActive(value: false);
+			t4.SetActive(value: true);
+			flage1 = false;
+		}
+		else if (Count == 1)
+		{
+			Count = 2;
+			Count1 = 0;
+			Vector3 position2 = t1.transform.position;
+			t1.transform.position = t0.transform.position;
+			t2.transform.position = position2;
+			t0.SetActive(value: false);
+			t3.SetActive(value: true);
+			flage = true;
+		}
+		else if (Count == 2 && flage1)
+		{
+			Count1 = 1;
+			Vector3 position3 = t1.transform.position;
+			t3.transform.position = t2.transform.position;
+			t2.transform.position = position3;
+			t1.SetActive(value: false);
+			t4.SetActive(value: true);
+			flage1 = false;
+		}
+	}
+}

@@ -1,0 +1,31 @@
+/*
+ * Tyre button handler: shows t0 and hides the four new_t variants; on the object named Tyre_Object
+ * it also stores 1 in seletedTyre.
+ */
+using UnityEngine;
+
+public class tiree0 : MonoBehaviour
+{
+	public GameObject t0;
+
+	public GameObject new_t1;
+
+	public GameObject new_t2;
+
+	public GameObject new_t3;
+
+	public GameObject new_t4;
+
+	public void _on_click()
+	{
+		if (base.gameObject.name == "Tyre_Object")
+		{
+			TyresHandler.seletedTyre = 1;
+		}
+		t0.SetActive(value: true);
+		new_t1.SetActive(value: false);
+		new_t2.SetActive(value: false);
+		new_t3.SetActive(value: false);
+		new_t4.SetActive(value: false);
+	}
+}

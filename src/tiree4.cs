@@ -1,0 +1,39 @@
+/*
+ * Tyre button handler: shows new_t4 and hides t0 and the other new_t variants; on the object named
+ * Tyre_Object it also stores 5 in seletedTyre.
+ */
+using UnityEngine;
+
+public class tiree4 : MonoBehaviour
+{
+	public GameObject t0;
+
+	public GameObject new_t1;
+
+	public GameObject new_t2;
+
+	public GameObject new_t3;
+
+	public GameObject new_t4;
+
+	private void Start()
+	{
+	}
+
+	private void Update()
+	{
+	}
+
+	public void on_clk()
+	{
+		if (base.gameObject.name == "Tyre_Object")
+		{
+			TyresHandler.seletedTyre = 5;
+		}
+		t0.SetActive(value: false);
+		new_t1.SetActive(value: false);
+		new_t2.SetActive(value: false);
+		new_t3.SetActive(value: false);
+		new_t4.SetActive(value: true);
+	}
+}
