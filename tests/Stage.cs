@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The stand-in's scene is static, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Lays out the objects that a script looks up, and runs frames, as a scene and Unity would.
+static class Stage
+{
+    public const float Frame = 1f / 60f;
+
+    public static void New() => SceneManager.LoadScene("test");
+
+    public static GameObject Obj(string name, float x = 0f, float y = 0f, GameObject parent = null, bool active = true)
+    {
+        var made = new GameObject(name);
+        made.transform.position = new Vector3(x, y, 0f);
+        if (parent != null)
+        {
+            made.transform.parent = parent.transform;
+        }
+        made.SetActive(active);
+        return made;
+    }
+
+    public static T Add<T>(string name, float x = 0f, float y = 0f) where T : Component, new() =>
+        Obj(name, x, y).AddComponent<T>();
+
+    public static RectTransform Point(string name, float x, float y) => Add<RectTransform>(name, x, y);
+
+    public static void Frames(int count, float deltaTime = Frame)
+    {
+        for (int i = 0; i < count; i++)
+        {
+            Engine.Step(deltaTime);
+        }
+    }
+
+    public static void Run(float seconds) => Frames((int)Math.Round(seconds / Frame));
+
+    public static string Capture(Action action)
+    {
+        TextWriter console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
+    }
+}
