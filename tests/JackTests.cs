@@ -6,8 +6,6 @@ public class JackTests
 {
     public JackTests() => Stage.New();
 
-    static float Alpha(string name) => GameObject.Find(name).GetComponent<Image>().color.a;
-
     [Fact]
     public void TwoPressesRaiseTheCarThenLetThePipeIn()
     {
@@ -27,8 +25,8 @@ public class JackTests
         jack.point4 = Stage.Obj("point4", 2f, 3f).transform;
         jack.pipe = Stage.Obj("pipe", active: false).AddComponent<pipe>();
         Stage.Frames(1);
-        Assert.Equal(0f, Alpha("dent0"));
-        Assert.Equal(0f, Alpha("dent04"));
+        Assert.Equal(0f, Stage.Alpha("dent0"));
+        Assert.Equal(0f, Stage.Alpha("dent04"));
 
         jack.OnClk();
         Assert.True(sound.isPlaying);
@@ -36,13 +34,13 @@ public class JackTests
         Assert.False(jack.stand1.activeSelf);
         Assert.Equal(new Vector3(2f, 1f, 0f), jack.stand3.transform.position);
         Assert.True(jack.handle1.activeSelf);
-        Assert.Equal(0f, Alpha("handle_p"));
+        Assert.Equal(0f, Stage.Alpha("handle_p"));
         Stage.Run(0.15f);
         Assert.False(jack.handle.activeSelf);
         Stage.Run(0.1f);
         Assert.True(jack.handle.activeSelf);
         Assert.False(jack.handle1.activeSelf);
-        Assert.Equal(1f, Alpha("handle_p"));
+        Assert.Equal(1f, Stage.Alpha("handle_p"));
         Assert.False(jack.pipe.fix);
 
         jack.OnClk();
@@ -52,6 +50,6 @@ public class JackTests
         Assert.True(jack.pipe.fix);
         Stage.Run(0.3f);
         Assert.True(jack.handle.activeSelf);
-        Assert.Equal(0f, Alpha("handle_p"));
+        Assert.Equal(0f, Stage.Alpha("handle_p"));
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 // The stand-in's scene is static, so the tests run one at a time.
@@ -30,6 +31,28 @@ static class Stage
         Obj(name, x, y).AddComponent<T>();
 
     public static RectTransform Point(string name, float x, float y) => Add<RectTransform>(name, x, y);
+
+    // A collider that the scripts' triggers look for by tag.
+    public static BoxCollider2D Target(string name, float x, float y, string tag)
+    {
+        BoxCollider2D target = Add<BoxCollider2D>(name, x, y);
+        target.gameObject.tag = tag;
+        return target;
+    }
+
+    // Where the player's finger is; the scripts read it through the main camera.
+    public static void Pointer(float x, float y)
+    {
+        if (Camera.main == null)
+        {
+            Add<Camera>("Main Camera");
+        }
+        Input.mousePosition = new Vector3(x, y, 0f);
+    }
+
+    public static void Pointer(GameObject over) => Pointer(over.transform.position.x, over.transform.position.y);
+
+    public static float Alpha(string name) => GameObject.Find(name).GetComponent<Image>().color.a;
 
     public static void Frames(int count, float deltaTime = Frame)
     {
