@@ -18,11 +18,8 @@ static class Stage
     public static GameObject Obj(string name, float x = 0f, float y = 0f, GameObject parent = null, bool active = true)
     {
         var made = new GameObject(name);
-        made.transform.position = new Vector3(x, y, 0f);
-        if (parent != null)
-        {
-            made.transform.parent = parent.transform;
-        }
+        made.transform.parent = parent?.transform;
+        made.transform.localPosition = new Vector3(x, y, 0f);
         made.SetActive(active);
         return made;
     }

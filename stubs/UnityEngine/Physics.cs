@@ -47,7 +47,7 @@ namespace UnityEngine
 
     public struct RaycastHit2D
     {
-        public Collider2D collider { get; internal set; }
+        internal Collider2D collider;
 
         public Transform transform => collider == null ? null : collider.transform;
     }
