@@ -76,12 +76,12 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> Live() => objects.Where(o => o.activeInHierarchy).ToArray();
 
-        internal static IEnumerable<Collider2D> Colliders() =>
+        internal static Collider2D[] Colliders() =>
             Live().SelectMany(o => o.components.OfType<Collider2D>()).Where(c => c.enabled).ToArray();
 
         static void Physics()
         {
-            Collider2D[] colliders = Colliders().ToArray();
+            Collider2D[] colliders = Colliders();
             var now = new HashSet<(Collider2D, Collider2D)>();
             var messages = new List<(GameObject to, string message, object about)>();
             for (int i = 0; i < colliders.Length; i++)
@@ -180,7 +180,7 @@ namespace UnityEngine
 
         internal static void Register(GameObject gameObject) => objects.Add(gameObject);
 
-        internal static GameObject Find(string name) => Live().FirstOrDefault(o => o.name == name);
+        internal static GameObject Find(string name) => objects.Find(o => o.name == name && o.activeInHierarchy);
 
         internal static void Keep(Object target) => kept.Add(target is Component c ? c.gameObject : (GameObject)target);
 
