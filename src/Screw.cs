@@ -188,7 +188,7 @@ public class Screw : MonoBehaviour
             {
                 goo = 0f;
             }
-            GameObject.Find("dent").transform.localScale = new Vector3(GameObject.Find("dent").transform.localScale.x - go, GameObject.Find("dent").transform.localScale.y - goo, GameObject.Find("dent").transform.localScale.z);
+            GameObject.Find("dent").transform.localScale = new Vector3(GameObject.Find("dent").transform.localScale.x - goo, GameObject.Find("dent").transform.localScale.y - go, GameObject.Find("dent").transform.localScale.z);
             if (go <= 0f && goo <= 0f)
             {
                 GameObject.Find("dent0").GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 0f);

@@ -75,11 +75,11 @@ public class gari : MonoBehaviour {
             }
             boy_comrnt.SetActive(true);
         }
-        else
+        else if (!flage)
         {
             girl_comrnt.SetActive(true);
-            // Runs every frame while the car sits at stop1, so several wait coroutines start, and
-            // each restarts the 6 s pause.
+            // Runs every frame while the car sits at stop1 until the pause is over, so several
+            // wait coroutines start; the first to end lets the second leg begin.
             StartCoroutine("wait");
         }
         // flage is set only after the pause, so the second leg can't start before it.

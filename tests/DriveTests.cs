@@ -48,6 +48,13 @@ public class DriveTests
         Assert.False(drive.girll.activeSelf);
         Assert.True(drive.home.activeSelf);
         Assert.True(drive.replay.activeSelf);
+        // Once the pause is over, no frame at another frame time stops the wheels or brings the comment back.
+        for (int i = 0; i < 240; i++)
+        {
+            Stage.Frames(1, Stage.Frame / 2);
+            Assert.False(drive.girl_comrnt.activeSelf);
+            Assert.Equal(200f, front.angularVelocity);
+        }
     }
 
     [Fact]

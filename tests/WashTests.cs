@@ -73,7 +73,8 @@ public class WashTests
         for (int i = 0; i < 4; i++)
         {
             Stage.Target(dents[i], xs[i], ys[i], tags[i]).enabled = false;
-            GameObject.Find(dents[i]).transform.localScale = new Vector3(0.2f, 0.2f, 1f);
+            // The first dent is wider than tall, so each axis must shrink by its own step.
+            GameObject.Find(dents[i]).transform.localScale = new Vector3(i == 0 ? 0.4f : 0.2f, 0.2f, 1f);
         }
         foreach (string overlay in new[] { "dent0", "dent022", "dent03", "dent04" })
         {

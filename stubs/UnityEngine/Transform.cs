@@ -51,8 +51,19 @@ namespace UnityEngine
             position += new Vector3((float)x3, (float)y2, (float)z3);
         }
 
+        // Takes the old transform's place in the hierarchy: same parent slot, children and values.
         internal void TakeOver(Transform old)
         {
+            parentTransform = old.parentTransform;
+            if (parentTransform != null)
+            {
+                parentTransform.children[parentTransform.children.IndexOf(old)] = this;
+            }
+            foreach (Transform child in old.children)
+            {
+                child.parentTransform = this;
+                children.Add(child);
+            }
             localPosition = old.localPosition;
             localScale = old.localScale;
             eulerAngles = old.eulerAngles;
