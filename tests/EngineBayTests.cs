@@ -87,9 +87,7 @@ public class EngineBayTests
     // The player touches one tool and drags it onto a target.
     static void Drag(GameObject tool, float x, float y)
     {
-        Stage.Pointer(tool);
-        Stage.Frames(1);
-        Stage.Pointer(x, y);
+        Stage.Hold(tool, x, y);
         Stage.Frames(3);
     }
 

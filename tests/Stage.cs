@@ -49,6 +49,14 @@ static class Stage
 
     public static void Pointer(GameObject over) => Pointer(over.transform.position.x, over.transform.position.y);
 
+    // The player touches a tool, which picks it up, and moves the finger to x, y.
+    public static void Hold(GameObject tool, float x = 0f, float y = 0f)
+    {
+        Pointer(tool);
+        Frames(1);
+        Pointer(x, y);
+    }
+
     public static float Alpha(string name) => GameObject.Find(name).GetComponent<Image>().color.a;
 
     public static void Frames(int count, float deltaTime = Frame)

@@ -84,26 +84,18 @@ public class WashTests
         Stage.Frames(1);
     }
 
-    // The player picks a tool up and holds it over the car.
-    static void Hold(GameObject tool, float x = 0f, float y = 0f)
-    {
-        Stage.Pointer(tool);
-        Stage.Frames(1);
-        Stage.Pointer(x, y);
-    }
-
     void Wash()
     {
         hose.Fix();
         Stage.Run(0.3f);
-        Hold(hose.gameObject);
+        Stage.Hold(hose.gameObject);
         Stage.Run(1.5f);
     }
 
     // Rubs the soap onto the car and off it again until it has had its last touch.
     void Lather()
     {
-        Hold(soap.gameObject, 0f, -5f);
+        Stage.Hold(soap.gameObject, 0f, -5f);
         for (int i = 0; i < 8; i++)
         {
             Stage.Pointer(0f, 0f);
@@ -116,13 +108,13 @@ public class WashTests
 
     void Rinse()
     {
-        Hold(hose.gameObject);
+        Stage.Hold(hose.gameObject);
         Stage.Run(5f);
     }
 
     void Blow()
     {
-        Hold(blower.gameObject);
+        Stage.Hold(blower.gameObject);
         Stage.Run(3f);
     }
 
@@ -194,7 +186,7 @@ public class WashTests
         Lather();
         Rinse();
         Blow();
-        Hold(screw.gameObject, -8f, 6f);
+        Stage.Hold(screw.gameObject, -8f, 6f);
         Stage.Frames(1);
         Assert.Equal(1f, Stage.Alpha("dent0"));
         Assert.Equal(1f, Stage.Alpha("dent04"));
