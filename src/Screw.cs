@@ -129,17 +129,17 @@ public class Screw : MonoBehaviour
             
         else
         {
-            // isTarget is never set to true in this class, so any hit under the cursor starts a
-            // drag.
+            // isTarget is never set to true in this class, so a hit on this tool under the cursor
+            // starts a drag.
             RaycastHit2D[] touches = Physics2D.RaycastAll(inputPosition, inputPosition, 0.5f);
             if (touches.Length > 0)
             {
                 if (isTarget == false)
                 {
-                    // The object taken is whatever the first ray hit returns, and touchOffset
-                    // keeps it from snapping to the cursor.
+                    // The first ray hit must be this tool, and touchOffset keeps it from snapping
+                    // to the cursor.
                     hit = touches[0];
-                    if (hit.transform != null)
+                    if (hit.transform == transform)
                     {
                         draggingItem = true;
                         draggedObject = hit.transform.gameObject;

@@ -146,7 +146,7 @@ public class gas : MonoBehaviour
 			if (array.Length > 0 && !isTarget)
 			{
 				hit = array[0];
-				if (!(hit.transform == null))
+				if (hit.transform == base.transform)
 				{
 					draggingItem = true;
 					placeHolder = new GameObject();

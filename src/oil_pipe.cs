@@ -70,11 +70,10 @@ public class oil_pipe : MonoBehaviour
             // The raycast has its direction equal to the input position and a length of 0.5, so a
             // hit only means something within that short ray.
             RaycastHit2D[] touches = Physics2D.RaycastAll(inputPosition, inputPosition,0.5f);
-            // The first hit is taken whatever object it is, so the drag can start from a touch on
-            // any collider.
+            // The drag starts only when the first hit is this piece.
             if(touches.Length > 0 && !isTarget){
                 hit = touches[0];
-                if(hit.transform != null){
+                if(hit.transform == transform){
                     //脫離點
                     draggingItem = true;
                     placeHolder = new GameObject();

@@ -73,7 +73,7 @@ public class oil_pipe2 : MonoBehaviour
             RaycastHit2D[] touches = Physics2D.RaycastAll(inputPosition, inputPosition,0.5f);
             if(touches.Length > 0 && !isTarget){
                 hit = touches[0];
-                if(hit.transform != null){
+                if(hit.transform == transform){
                     //脫離點
                     draggingItem = true;
                     placeHolder = new GameObject();

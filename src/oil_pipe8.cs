@@ -110,10 +110,9 @@ public class oil_pipe8 : MonoBehaviour {
 
                 if (touches.Length > 0 && !isTarget)
                 {
-                    // Only the first hit counts, which need not be this pipe if other colliders
-                    // overlap the pointer.
+                    // Only the first hit counts, and only when it is this pipe.
                     hit = touches[0];
-                    if (hit.transform != null)
+                    if (hit.transform == this.transform)
                     {
                         draggingItem = true;
                         // Creates a new empty object on each pickup; it is never destroyed here.

@@ -117,7 +117,7 @@ public class pertol_pipe : MonoBehaviour {
                 if (touches.Length > 0 && !isTarget)
                 {
                     hit = touches[0];
-                    if (hit.transform != null)
+                    if (hit.transform == this.transform)
                     {
                         draggingItem = true;
                         placeHolder = new GameObject();

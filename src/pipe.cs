@@ -251,9 +251,9 @@ public class pipe : MonoBehaviour {
             RaycastHit2D[] touchHits = Physics2D.RaycastAll(inputPosition, inputPosition, 0.5f);
             if (touchHits.Length > 0 && !isTarget)
             {
-                // The first hit of any collider starts the drag, not just this pipe's.
+                // Only a first hit on this pipe starts the drag.
                 hit = touchHits[0];
-                if (hit.transform != null)
+                if (hit.transform == this.transform)
                 {
                     {
                         draggingItem = true;

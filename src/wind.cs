@@ -71,7 +71,7 @@ public class wind : MonoBehaviour
 			if (touchHits.Length > 0 && !isTarget)
 			{
 				hit = touchHits[0];
-				if (hit.transform != null)
+				if (hit.transform == transform)
 				{
 					draggingItem = true;
 					draggedObject = hit.transform.gameObject;

@@ -103,7 +103,7 @@ public class wire : MonoBehaviour {
                 if (touches.Length > 0 && !isTarget)
                 {
                     hit = touches[0];
-                    if (hit.transform != null)
+                    if (hit.transform == this.transform)
                     {
                         draggingItem = true;
                         placeHolder = new GameObject();

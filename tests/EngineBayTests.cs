@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -91,6 +92,19 @@ public class EngineBayTests
         Stage.Frames(3);
     }
 
+    // The player drags the pieces one by one; taking one leaves the others where they wait.
+    static void DragEach(IEnumerable<MonoBehaviour> pieces, float x, float y)
+    {
+        MonoBehaviour[] tools = pieces.ToArray();
+        for (int i = 0; i < tools.Length; i++)
+        {
+            Vector3[] waiting = tools.Skip(i + 1).Select(t => t.transform.position).ToArray();
+            Drag(tools[i].gameObject, x, y);
+            Stage.Run(0.5f);
+            Assert.Equal(waiting, tools.Skip(i + 1).Select(t => t.transform.position));
+        }
+    }
+
     static bool AtSlot(MonoBehaviour tool) => tool.transform.position == ((dynamic)tool).fix_point.position;
 
     [Fact]
@@ -105,8 +119,7 @@ public class EngineBayTests
         Stage.Run(0.5f);
         Assert.InRange(pipes[0].transform.position.x, 0f, 0.06f);
 
-        Drag(pipes[0].gameObject, 5f, 0f);
-        Stage.Run(0.5f);
+        DragEach(pipes.Take(4), 5f, 0f);
         Assert.All(pipes.Take(4), p => Assert.True(AtSlot(p)));
         Assert.Equal(0f, Stage.Alpha("point1"));
         Assert.False(GameObject.Find("fix_point3").GetComponent<Collider2D>().enabled);
@@ -115,8 +128,7 @@ public class EngineBayTests
         Assert.All(pipes.Skip(4), p => Assert.InRange(p.transform.position.x, 14.94f, 15f));
         Assert.Equal(1f, Stage.Alpha("point2"));
         Assert.All(wires, w => Assert.Equal(-2f, w.transform.position.x));
-        Drag(pipes[4].gameObject, 12f, 0f);
-        Stage.Run(0.5f);
+        DragEach(pipes.Skip(4), 12f, 0f);
         Assert.All(pipes, p => Assert.True(AtSlot(p)));
         Assert.Equal(0f, Stage.Alpha("point2"));
         Assert.All(wires, w => Assert.True(w.transform.position.x > -2f));
@@ -135,8 +147,7 @@ public class EngineBayTests
         Stage.Run(1f);
         Assert.Equal(1f, Stage.Alpha("point3"));
 
-        Drag(wires[0].gameObject, 5f, 10f);
-        Stage.Run(0.5f);
+        DragEach(wires, 5f, 10f);
         Assert.All(wires, w => Assert.True(AtSlot(w)));
         Assert.Equal(0f, Stage.Alpha("point3"));
         Assert.True(tool.transform.position.x > -2f);

@@ -49,9 +49,14 @@ static class Stage
 
     public static void Pointer(GameObject over) => Pointer(over.transform.position.x, over.transform.position.y);
 
-    // The player touches a tool, which picks it up, and moves the finger to x, y.
+    // The player touches a tool, which picks it up, and moves the finger to x, y. A touch on
+    // another collider just before must leave the tool where it is.
     public static void Hold(GameObject tool, float x = 0f, float y = 0f)
     {
+        Vector3 before = tool.transform.position;
+        Pointer(GameObject.Find("bystander") ?? Add<BoxCollider2D>("bystander", 100f, 100f).gameObject);
+        Frames(2);
+        Assert.Equal(before, tool.transform.position);
         Pointer(tool);
         Frames(1);
         Pointer(x, y);
