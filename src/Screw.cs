@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Screw : MonoBehaviour
 {
-    public static Screw Instancce;
+    public static Screw instance;
 
     public RectTransform box_point;
 
@@ -46,7 +46,7 @@ public class Screw : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        Instancce = this;
+        instance = this;
         
     }
 

@@ -3,7 +3,7 @@
  * pointer, with the point4 hint shown, until its trigger meets a GameController-tagged collider.
  * It then jumps to limit_point and rocks between limit_point and exceed_point. After eight strokes
  * it starts waste_oil, returns to return_pos, and on arrival starts pertol_pipe once. Other
- * scripts start it through static instancess, so Start must run before that call.
+ * scripts start it through static instance, so Start must run before that call.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,7 +14,7 @@ public class cleaner : MonoBehaviour
 
 	public RectTransform limit_point;
 
-	public static cleaner instancess;
+	public static cleaner instance;
 
 	public RectTransform fix_point;
 
@@ -56,7 +56,7 @@ public class cleaner : MonoBehaviour
 
 	private void Start()
 	{
-		instancess = this;
+		instance = this;
 	}
 
 	private void Update()
@@ -95,7 +95,7 @@ public class cleaner : MonoBehaviour
 					// of the ninth stroke, after count_count reaches 8.
 					if (count_count >= 8)
 					{
-						waste_oil.instancess._Start();
+						waste_oil.instance._Start();
 						stop = true;
 					}
 				}
@@ -125,7 +125,7 @@ public class cleaner : MonoBehaviour
 			else
 			{
 				end = true;
-				pertol_pipe.instancess._Start();
+				pertol_pipe.instance._Start();
 			}
 		}
 	}

@@ -15,7 +15,7 @@ public class gas : MonoBehaviour
 
 	public RectTransform limit_point;
 
-	public static gas instancess;
+	public static gas instance;
 
 	public RectTransform fix_point;
 

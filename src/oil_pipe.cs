@@ -44,10 +44,10 @@ public class oil_pipe : MonoBehaviour
              // Runs every frame once the piece sits on fix_point; these calls only set a flag, so
              // repeating them is harmless, but the four static instances must already be assigned
              // in their Start.
-             oil_pipe5.instances._Start();
-            oil_pipe6.instances._Start();
-            oil_pipe7.instances._Start();
-            oil_pipe8.instances._Start();
+             oil_pipe5.instance._Start();
+            oil_pipe6.instance._Start();
+            oil_pipe7.instance._Start();
+            oil_pipe8.instance._Start();
         }
     }
     private Vector2 CurrentTouchPosition

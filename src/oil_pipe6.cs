@@ -6,7 +6,7 @@ public class oil_pipe6 : MonoBehaviour
     /// <summary>
     /// Set in Start so that oil_pipe can start this piece through the static field.
     /// </summary>
-    public static oil_pipe6 instances;
+    public static oil_pipe6 instance;
     public RectTransform fix_point;
     public RectTransform stop_point;
     private RaycastHit2D hit;
@@ -23,7 +23,7 @@ public class oil_pipe6 : MonoBehaviour
     private bool drage = true;
     void Start()
     {
-        instances = this;
+        instance = this;
     }
     // Update is called once per frame
     void Update()

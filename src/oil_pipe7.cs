@@ -7,7 +7,7 @@ public class oil_pipe7 : MonoBehaviour
     /// Set in Start; oil_pipe calls _Start through this field on every frame after the first pipe
     /// is placed.
     /// </summary>
-    public static oil_pipe7 instances;
+    public static oil_pipe7 instance;
     public RectTransform fix_point;
     public RectTransform stop_point;
     private RaycastHit2D hit;
@@ -24,7 +24,7 @@ public class oil_pipe7 : MonoBehaviour
     private bool drage = true;
     void Start()
     {
-        instances = this;
+        instance = this;
     }
     // Update is called once per frame
     void Update()

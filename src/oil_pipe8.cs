@@ -9,7 +9,7 @@ public class oil_pipe8 : MonoBehaviour {
 	/// <summary>
 	/// Set in Start, so other scripts can only reach this object after its first frame.
 	/// </summary>
-	public static oil_pipe8 instances;
+	public static oil_pipe8 instance;
 	public RectTransform fix_point;
 	public RectTransform stop_point;
 
@@ -30,7 +30,7 @@ public class oil_pipe8 : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-        instances = this;
+        instance = this;
 		
     }
 
@@ -65,10 +65,10 @@ public class oil_pipe8 : MonoBehaviour {
                 stop = true;
                 GameObject.Find("fix_point5").GetComponent<Collider2D>().enabled = false;
                 // All four wires start together, only once the pipe sits exactly on fix_point.
-                wire.instancess._Start();
-                wire2.instancesss._Start();
-                wire3.instancessss._Start();
-                wire4.instancss._Start();
+                wire.instance._Start();
+                wire2.instance._Start();
+                wire3.instance._Start();
+                wire4.instance._Start();
             }
         }
        

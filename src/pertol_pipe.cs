@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// </summary>
 public class pertol_pipe : MonoBehaviour {
 
-	public static pertol_pipe instancess;
+	public static pertol_pipe instance;
 	public RectTransform fix_point;
 	public RectTransform stop_point;
 
@@ -30,7 +30,7 @@ public class pertol_pipe : MonoBehaviour {
 	public RectTransform petrol_initial;
 	// Use this for initialization
 	void Start () {
-        instancess = this;
+        instance = this;
 		
 	}
 	

@@ -5,12 +5,12 @@ using UnityEngine;
 /// </summary>
 public class waste_oil : MonoBehaviour {
 
-    public static waste_oil instancess;
+    public static waste_oil instance;
     bool startt;
     // Use this for initialization
     void Start()
     {
-        instancess = this;
+        instance = this;
 
     }
 

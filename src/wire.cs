@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// </summary>
 public class wire : MonoBehaviour {
 
-    public static wire instancess;
+    public static wire instance;
     public RectTransform fix_point;
     public RectTransform stop_point;
 
@@ -27,7 +27,7 @@ public class wire : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-        instancess = this;
+        instance = this;
 
     }
 

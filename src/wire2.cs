@@ -4,7 +4,7 @@ using UnityEngine.UI;
 /// Same flow as wire, without the point3 guide; relies on an object named "wire2".
 /// </summary>
 public class wire2 : MonoBehaviour {
-    public static wire2 instancesss;
+    public static wire2 instance;
     public RectTransform fix_point;
     public RectTransform stop_point;
 
@@ -25,7 +25,7 @@ public class wire2 : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-        instancesss = this;
+        instance = this;
 
     }
 

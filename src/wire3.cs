@@ -4,7 +4,7 @@ using UnityEngine.UI;
 /// Same flow as wire2, relying on an object named "wire3".
 /// </summary>
 public class wire3 : MonoBehaviour {
-    public static wire3 instancessss;
+    public static wire3 instance;
     public RectTransform fix_point;
     public RectTransform stop_point;
 
@@ -25,7 +25,7 @@ public class wire3 : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-        instancessss = this;
+        instance = this;
 
     }
 

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 /// </summary>
 public class wire4 : MonoBehaviour {
 
-    public static wire4 instancss;
+    public static wire4 instance;
     public RectTransform fix_point;
     public RectTransform stop_point;
 
@@ -26,7 +26,7 @@ public class wire4 : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-        instancss = this;
+        instance = this;
 
     }
 
@@ -59,7 +59,7 @@ public class wire4 : MonoBehaviour {
             {
                 GameObject.Find("fix_wire").GetComponent<Collider2D>().enabled = false;
                 // Calls before stop is set; stop then keeps cleaner from being started twice.
-                cleaner.instancess._Start();
+                cleaner.instance._Start();
                 stop = true;
             }
 

@@ -140,10 +140,10 @@ public class EngineBayTests
         MonoBehaviour[] wires = Wires();
         cleaner tool = Cleaner();
         Stage.Frames(1);
-        wire.instancess._Start();
-        wire2.instancesss._Start();
-        wire3.instancessss._Start();
-        wire4.instancss._Start();
+        wire.instance._Start();
+        wire2.instance._Start();
+        wire3.instance._Start();
+        wire4.instance._Start();
         Stage.Run(1f);
         Assert.Equal(1f, Stage.Alpha("point3"));
 
@@ -160,7 +160,7 @@ public class EngineBayTests
         pertol_pipe nozzle = Petrol();
         Rigidbody2D oil = GameObject.Find("waste_oil").GetComponent<Rigidbody2D>();
         Stage.Frames(1);
-        cleaner.instancess._Start();
+        cleaner.instance._Start();
         Stage.Run(1.5f);
         Assert.InRange(tool.transform.position.x, 0f, 0.04f);
         Assert.Equal(1f, Stage.Alpha("point4"));
@@ -182,7 +182,7 @@ public class EngineBayTests
     {
         pertol_pipe nozzle = Petrol();
         Stage.Frames(1);
-        pertol_pipe.instancess._Start();
+        pertol_pipe.instance._Start();
         Stage.Run(3f);
         Assert.InRange(nozzle.transform.position.x, 14.96f, 15f);
         Assert.Equal(1f, Stage.Alpha("point5"));
