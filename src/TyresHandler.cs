@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class TyresHandler : MonoBehaviour
 {
-	public static int seletedTyre;
+	public static int selectedTyre;
 
 	private void Start()
 	{

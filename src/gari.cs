@@ -52,8 +52,8 @@ public class gari : MonoBehaviour {
             {
                 // The tyre set is found by the selected index, so "TyerSet_" plus that value must
                 // exist in the scene.
-                GameObject.Find("TyerSet_" + TyresHandler.seletedTyre).transform.Find("Front").GetComponent<Rigidbody2D>().angularVelocity = 200;
-                GameObject.Find("TyerSet_" + TyresHandler.seletedTyre).transform.Find("back").GetComponent<Rigidbody2D>().angularVelocity = 200;
+                GameObject.Find("TyerSet_" + TyresHandler.selectedTyre).transform.Find("Front").GetComponent<Rigidbody2D>().angularVelocity = 200;
+                GameObject.Find("TyerSet_" + TyresHandler.selectedTyre).transform.Find("back").GetComponent<Rigidbody2D>().angularVelocity = 200;
             }
 
             // Signs show as the car passes them from the right; once active they stay active.
@@ -116,12 +116,12 @@ public class gari : MonoBehaviour {
     }
     IEnumerator wait() {
         // Stops the wheels for the pause, then spins them again at 200 degrees per second.
-        GameObject.Find("TyerSet_" + TyresHandler.seletedTyre).transform.Find("Front").GetComponent<Rigidbody2D>().angularVelocity = 0;
-        GameObject.Find("TyerSet_" + TyresHandler.seletedTyre).transform.Find("back").GetComponent<Rigidbody2D>().angularVelocity = 0;
+        GameObject.Find("TyerSet_" + TyresHandler.selectedTyre).transform.Find("Front").GetComponent<Rigidbody2D>().angularVelocity = 0;
+        GameObject.Find("TyerSet_" + TyresHandler.selectedTyre).transform.Find("back").GetComponent<Rigidbody2D>().angularVelocity = 0;
         flage1 = false;
         yield return new WaitForSeconds(6f);
-        GameObject.Find("TyerSet_" + TyresHandler.seletedTyre).transform.Find("Front").GetComponent<Rigidbody2D>().angularVelocity = 200;
-        GameObject.Find("TyerSet_" + TyresHandler.seletedTyre).transform.Find("back").GetComponent<Rigidbody2D>().angularVelocity = 200;
+        GameObject.Find("TyerSet_" + TyresHandler.selectedTyre).transform.Find("Front").GetComponent<Rigidbody2D>().angularVelocity = 200;
+        GameObject.Find("TyerSet_" + TyresHandler.selectedTyre).transform.Find("back").GetComponent<Rigidbody2D>().angularVelocity = 200;
         flage = true;
         flage1 = true;
         girl_comrnt.SetActive(false);

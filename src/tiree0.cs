@@ -1,6 +1,6 @@
 /*
  * Tyre button handler: shows t0 and hides the four new_t variants; on the object named Tyre_Object
- * it also stores 1 in seletedTyre.
+ * it also stores 1 in selectedTyre.
  */
 using UnityEngine;
 
@@ -20,7 +20,7 @@ public class tiree0 : MonoBehaviour
 	{
 		if (base.gameObject.name == "Tyre_Object")
 		{
-			TyresHandler.seletedTyre = 1;
+			TyresHandler.selectedTyre = 1;
 		}
 		t0.SetActive(value: true);
 		new_t1.SetActive(value: false);

@@ -1,6 +1,6 @@
 /*
  * Tyre button handler: shows new_t2 and hides t0 and the other new_t variants; on the object named
- * Tyre_Object it also stores 3 in seletedTyre.
+ * Tyre_Object it also stores 3 in selectedTyre.
  */
 using UnityEngine;
 
@@ -28,7 +28,7 @@ public class tiree2 : MonoBehaviour
 	{
 		if (base.gameObject.name == "Tyre_Object")
 		{
-			TyresHandler.seletedTyre = 3;
+			TyresHandler.selectedTyre = 3;
 		}
 		new_t2.SetActive(value: true);
 		t0.SetActive(value: false);

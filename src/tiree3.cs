@@ -1,6 +1,6 @@
 /*
  * Tyre button handler: shows new_t3 and hides t0 and the other new_t variants; on the object named
- * Tyre_Object it also stores 4 in seletedTyre.
+ * Tyre_Object it also stores 4 in selectedTyre.
  */
 using UnityEngine;
 
@@ -28,7 +28,7 @@ public class tiree3 : MonoBehaviour
 	{
 		if (base.gameObject.name == "Tyre_Object")
 		{
-			TyresHandler.seletedTyre = 4;
+			TyresHandler.selectedTyre = 4;
 		}
 		new_t3.SetActive(value: true);
 		t0.SetActive(value: false);

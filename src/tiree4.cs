@@ -1,6 +1,6 @@
 /*
  * Tyre button handler: shows new_t4 and hides t0 and the other new_t variants; on the object named
- * Tyre_Object it also stores 5 in seletedTyre.
+ * Tyre_Object it also stores 5 in selectedTyre.
  */
 using UnityEngine;
 
@@ -28,7 +28,7 @@ public class tiree4 : MonoBehaviour
 	{
 		if (base.gameObject.name == "Tyre_Object")
 		{
-			TyresHandler.seletedTyre = 5;
+			TyresHandler.selectedTyre = 5;
 		}
 		t0.SetActive(value: false);
 		new_t1.SetActive(value: false);

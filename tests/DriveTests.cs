@@ -9,7 +9,7 @@ public class DriveTests
     [Fact]
     public void CarDrivesPausesAndShowsHomeAndReplay()
     {
-        TyresHandler.seletedTyre = 3;
+        TyresHandler.selectedTyre = 3;
         GameObject panel = Stage.Obj("LastPanel", 0f, 0f);
         GameObject car = Stage.Obj("carr", 5f, 5f);
         GameObject tyres = Stage.Obj("TyresParent", 5f, 4f);

@@ -80,12 +80,12 @@ public class TyreTests
         for (int i = chosen.Length - 1; i >= 0; i--)
         {
             chosen[i]();
-            Assert.Equal(i + 1, TyresHandler.seletedTyre);
+            Assert.Equal(i + 1, TyresHandler.selectedTyre);
             Assert.Equal(Enumerable.Range(0, 5).Select(j => j == i), tyres.Select(t => t.activeSelf));
         }
         Action[] preview = Choices(Stage.Obj("Preview"), tyres);
         preview[3]();
-        Assert.Equal(1, TyresHandler.seletedTyre);
+        Assert.Equal(1, TyresHandler.selectedTyre);
         Assert.Equal(Enumerable.Range(0, 5).Select(j => j == 3), tyres.Select(t => t.activeSelf));
     }
 }
