@@ -63,20 +63,20 @@ public class cleaner : MonoBehaviour
 	{
 		if (startt && !stop)
 		{
-			if (base.transform.position.x < stop_point.position.x)
+			if (transform.position.x < stop_point.position.x)
 			{
-				base.transform.Translate(2f * Time.deltaTime, 0f, 0f);
+				transform.Translate(2f * Time.deltaTime, 0f, 0f);
 			}
 			else if (drage)
 			{
 				DragOrPickUp();
 				GameObject.Find("point4").GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
 			}
-			else if (base.transform.position != limit_point.position && flage)
+			else if (transform.position != limit_point.position && flage)
 			{
 				// A 3-unit step lands on limit_point almost at once; switching off both colliders
 				// ends trigger contacts.
-				base.transform.position = Vector3.MoveTowards(base.transform.position, limit_point.position, 3f);
+				transform.position = Vector3.MoveTowards(transform.position, limit_point.position, 3f);
 				GameObject.Find("cleaner").GetComponent<Collider2D>().enabled = false;
 				GameObject.Find("limit_point").GetComponent<Collider2D>().enabled = false;
 			}
@@ -87,9 +87,9 @@ public class cleaner : MonoBehaviour
 				// Stroke cycle: count 0–7 steps 0.033 toward exceed_point (up to 0.264 units),
 				// count 8–14 steps back toward limit_point, and at 15 count resets and count_count
 				// rises by one.
-				if (base.transform.position != exceed_point.position && count < 8)
+				if (transform.position != exceed_point.position && count < 8)
 				{
-					base.transform.position = Vector3.MoveTowards(base.transform.position, exceed_point.position, 0.033f);
+					transform.position = Vector3.MoveTowards(transform.position, exceed_point.position, 0.033f);
 					count++;
 					// Checked only on an outward step, so the hand-off happens on the first frame
 					// of the ninth stroke, after count_count reaches 8.
@@ -101,9 +101,9 @@ public class cleaner : MonoBehaviour
 				}
 				else
 				{
-					if (base.transform.position != limit_point.position)
+					if (transform.position != limit_point.position)
 					{
-						base.transform.position = Vector3.MoveTowards(base.transform.position, limit_point.position, 0.033f);
+						transform.position = Vector3.MoveTowards(transform.position, limit_point.position, 0.033f);
 						count++;
 					}
 					if (count >= 15)
@@ -118,9 +118,9 @@ public class cleaner : MonoBehaviour
 		// makes pertol_pipe start only once.
 		if (!end && stop)
 		{
-			if (base.transform.position != return_pos.position)
+			if (transform.position != return_pos.position)
 			{
-				base.transform.position = Vector3.MoveTowards(base.transform.position, return_pos.position, 0.04f);
+				transform.position = Vector3.MoveTowards(transform.position, return_pos.position, 0.04f);
 			}
 			else
 			{
@@ -137,16 +137,16 @@ public class cleaner : MonoBehaviour
 		Vector2 currentTouchPosition = CurrentTouchPosition;
 		if (draggingItem)
 		{
-			base.transform.position = currentTouchPosition + touchOffset;
-			GameObject.Find("cleaner").transform.position = new Vector3(Mathf.Clamp(base.transform.position.x, topleft.position.x, bottomright.position.x), Mathf.Clamp(base.transform.position.y, bottomright.position.y, topleft.position.y), base.transform.position.z);
+			transform.position = currentTouchPosition + touchOffset;
+			GameObject.Find("cleaner").transform.position = new Vector3(Mathf.Clamp(transform.position.x, topleft.position.x, bottomright.position.x), Mathf.Clamp(transform.position.y, bottomright.position.y, topleft.position.y), transform.position.z);
 		}
 		else
 		{
-			RaycastHit2D[] array = Physics2D.RaycastAll(currentTouchPosition, currentTouchPosition, 0.5f);
-			if (array.Length > 0 && !isTarget)
+			RaycastHit2D[] touches = Physics2D.RaycastAll(currentTouchPosition, currentTouchPosition, 0.5f);
+			if (touches.Length > 0 && !isTarget)
 			{
-				hit = array[0];
-				if (hit.transform == base.transform)
+				hit = touches[0];
+				if (hit.transform == transform)
 				{
 					draggingItem = true;
 					placeHolder = new GameObject();
@@ -155,7 +155,7 @@ public class cleaner : MonoBehaviour
 					// Enables the limit_point collider for the drag; it is disabled again once the
 					// tool snaps to limit_point.
 					GameObject.Find("limit_point").GetComponent<Collider2D>().enabled = true;
-					GameObject.Find("cleaner").transform.position = new Vector3(Mathf.Clamp(base.transform.position.x, topleft.position.x, bottomright.position.x), Mathf.Clamp(base.transform.position.y, bottomright.position.y, topleft.position.y), base.transform.position.z);
+					GameObject.Find("cleaner").transform.position = new Vector3(Mathf.Clamp(transform.position.x, topleft.position.x, bottomright.position.x), Mathf.Clamp(transform.position.y, bottomright.position.y, topleft.position.y), transform.position.z);
 				}
 			}
 		}

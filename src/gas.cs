@@ -78,24 +78,24 @@ public class gas : MonoBehaviour
 		{
 			// Slide phase at 2 units per second; flag is cleared when dragging starts, so sliding
 			// never resumes afterwards.
-			if (base.transform.position.x < stop_point.position.x && flag)
+			if (transform.position.x < stop_point.position.x && flag)
 			{
-				base.transform.Translate(2f * Time.deltaTime, 0f, 0f);
+				transform.Translate(2f * Time.deltaTime, 0f, 0f);
 			}
 			else if (drage)
 			{
 				flag = false;
 				DragOrPickUp();
 			}
-			else if (base.transform.position != limit_point.position && flage)
+			else if (transform.position != limit_point.position && flage)
 			{
 				// A 3-unit step per frame usually reaches limit_point at once; disabling both
 				// colliders stops further trigger contacts.
-				base.transform.position = Vector3.MoveTowards(base.transform.position, limit_point.position, 3f);
+				transform.position = Vector3.MoveTowards(transform.position, limit_point.position, 3f);
 				GameObject.Find("gas").GetComponent<Collider2D>().enabled = false;
 				GameObject.Find("tiree").GetComponent<Collider2D>().enabled = false;
 			}
-			else if (base.transform.position == limit_point.position && flage)
+			else if (transform.position == limit_point.position && flage)
 			{
 				GameObject.Find("pin").GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
 				StartCoroutine("wait");
@@ -103,24 +103,24 @@ public class gas : MonoBehaviour
 			else
 			{
 				flage = false;
-				if (base.transform.position != exceed_point.position && flage1)
+				if (transform.position != exceed_point.position && flage1)
 				{
 					// Fixed 0.033-unit step per frame, not scaled by deltaTime: a 0.33-unit gap
 					// takes ten frames.
-					base.transform.position = Vector3.MoveTowards(base.transform.position, exceed_point.position, 0.033f);
+					transform.position = Vector3.MoveTowards(transform.position, exceed_point.position, 0.033f);
 				}
-				else if (base.transform.position == exceed_point.position && flage1)
+				else if (transform.position == exceed_point.position && flage1)
 				{
 					StartCoroutine("wait1");
 				}
 				else
 				{
 					flage1 = false;
-					if (base.transform.position != return_pos.position)
+					if (transform.position != return_pos.position)
 					{
 						// Each frame still away from return_pos calls pad._start, which only sets
 						// a flag, so the panel is started once in effect.
-						base.transform.position = Vector3.MoveTowards(base.transform.position, return_pos.position, 1f);
+						transform.position = Vector3.MoveTowards(transform.position, return_pos.position, 1f);
 						pad.instance._start();
 					}
 				}
@@ -135,18 +135,18 @@ public class gas : MonoBehaviour
 		Vector2 currentTouchPosition = CurrentTouchPosition;
 		if (draggingItem)
 		{
-			base.transform.position = currentTouchPosition + touchOffset;
+			transform.position = currentTouchPosition + touchOffset;
 			// Clamps the object named gas into the topleft–bottomright box: with topleft (-2, 3)
 			// and bottomright (2, -1), a position (5, 0) becomes (2, 0).
-			GameObject.Find("gas").transform.position = new Vector3(Mathf.Clamp(base.transform.position.x, topleft.position.x, bottomright.position.x), Mathf.Clamp(base.transform.position.y, bottomright.position.y, topleft.position.y), base.transform.position.z);
+			GameObject.Find("gas").transform.position = new Vector3(Mathf.Clamp(transform.position.x, topleft.position.x, bottomright.position.x), Mathf.Clamp(transform.position.y, bottomright.position.y, topleft.position.y), transform.position.z);
 		}
 		else
 		{
-			RaycastHit2D[] array = Physics2D.RaycastAll(currentTouchPosition, currentTouchPosition, 0.5f);
-			if (array.Length > 0 && !isTarget)
+			RaycastHit2D[] touches = Physics2D.RaycastAll(currentTouchPosition, currentTouchPosition, 0.5f);
+			if (touches.Length > 0 && !isTarget)
 			{
-				hit = array[0];
-				if (hit.transform == base.transform)
+				hit = touches[0];
+				if (hit.transform == transform)
 				{
 					draggingItem = true;
 					placeHolder = new GameObject();
@@ -155,7 +155,7 @@ public class gas : MonoBehaviour
 					// 1.2) gives offset (0.2, -0.2).
 					touchOffset = (Vector2)hit.transform.position - currentTouchPosition;
 					GameObject.Find("tiree").GetComponent<Collider2D>().enabled = true;
-					GameObject.Find("gas").transform.position = new Vector3(Mathf.Clamp(base.transform.position.x, topleft.position.x, bottomright.position.x), Mathf.Clamp(base.transform.position.y, bottomright.position.y, topleft.position.y), base.transform.position.z);
+					GameObject.Find("gas").transform.position = new Vector3(Mathf.Clamp(transform.position.x, topleft.position.x, bottomright.position.x), Mathf.Clamp(transform.position.y, bottomright.position.y, topleft.position.y), transform.position.z);
 				}
 			}
 		}
@@ -173,14 +173,14 @@ public class gas : MonoBehaviour
 	private IEnumerator wait()
 	{
 		yield return new WaitForSeconds(3f);
-		fit_tiree.SetActive(value: true);
+		fit_tiree.SetActive(true);
 		flage = false;
 	}
 
 	private IEnumerator wait1()
 	{
 		yield return new WaitForSeconds(3f);
-		fit_tiree2.SetActive(value: true);
+		fit_tiree2.SetActive(true);
 		flage1 = false;
 	}
 }

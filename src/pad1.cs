@@ -50,31 +50,29 @@ public class pad1 : MonoBehaviour
 		// Other scripts reach the panel only through instance, so it must be set here before pad
 		// or left2_side call it.
 		instance = this;
-		Button component = uperButton.GetComponent<Button>();
-		component.onClick.AddListener(TaskOnClick);
-		Button component2 = lowerButton.GetComponent<Button>();
-		component2.onClick.AddListener(TaskOnClick1);
+		uperButton.GetComponent<Button>().onClick.AddListener(TaskOnClick);
+		lowerButton.GetComponent<Button>().onClick.AddListener(TaskOnClick1);
 	}
 
 	private void Update()
 	{
 		if (_star)
 		{
-			if (base.transform.position.x < stop_pos.position.x && flagy)
+			if (transform.position.x < stop_pos.position.x && flagy)
 			{
-				base.transform.Translate(2f * Time.deltaTime, 0f, 0f);
+				transform.Translate(2f * Time.deltaTime, 0f, 0f);
 			}
 			if (_back)
 			{
 				// Clearing flagy stops the rightward slide for good once the return begins.
 				flagy = false;
-				if (base.transform.position.x > initial_pos.position.x)
+				if (transform.position.x > initial_pos.position.x)
 				{
-					base.transform.Translate(-2f * Time.deltaTime, 0f, 0f);
+					transform.Translate(-2f * Time.deltaTime, 0f, 0f);
 				}
 				else
 				{
-					next_screen.SetActive(value: true);
+					next_screen.SetActive(true);
 				}
 			}
 		}
@@ -99,30 +97,30 @@ public class pad1 : MonoBehaviour
 		if (Count1 == 0 && flage)
 		{
 			Count = 1;
-			t0.SetActive(value: true);
+			t0.SetActive(true);
 			t1.transform.position = t2.transform.position;
 			t2.transform.position = t3.transform.position;
-			t3.SetActive(value: false);
+			t3.SetActive(false);
 			flage = false;
 		}
 		else if (Count1 == 1)
 		{
 			Count1 = 2;
 			Count = 0;
-			t1.SetActive(value: true);
+			t1.SetActive(true);
 			t2.transform.position = t3.transform.position;
 			t3.transform.position = t4.transform.position;
-			t4.SetActive(value: false);
+			t4.SetActive(false);
 			flage1 = true;
 		}
 		else if (Count1 == 2 && flage)
 		{
 			Count = 1;
 			Vector3 position = t2.transform.position;
-			t0.SetActive(value: true);
+			t0.SetActive(true);
 			t2.transform.position = t3.transform.position;
 			t1.transform.position = position;
-			t3.SetActive(value: false);
+			t3.SetActive(false);
 			flage = false;
 		}
 	}
@@ -135,29 +133,29 @@ public class pad1 : MonoBehaviour
 			Vector3 position = t2.transform.position;
 			t2.transform.position = t1.transform.position;
 			t3.transform.position = position;
-			t1.SetActive(value: false);
-			t4.SetActive(value: true);
+			t1.SetActive(false);
+			t4.SetActive(true);
 			flage1 = false;
 		}
 		else if (Count == 1)
 		{
 			Count = 2;
 			Count1 = 0;
-			Vector3 position2 = t1.transform.position;
+			Vector3 position = t1.transform.position;
 			t1.transform.position = t0.transform.position;
-			t2.transform.position = position2;
-			t0.SetActive(value: false);
-			t3.SetActive(value: true);
+			t2.transform.position = position;
+			t0.SetActive(false);
+			t3.SetActive(true);
 			flage = true;
 		}
 		else if (Count == 2 && flage1)
 		{
 			Count1 = 1;
-			Vector3 position3 = t1.transform.position;
+			Vector3 position = t1.transform.position;
 			t3.transform.position = t2.transform.position;
-			t2.transform.position = position3;
-			t1.SetActive(value: false);
-			t4.SetActive(value: true);
+			t2.transform.position = position;
+			t1.SetActive(false);
+			t4.SetActive(true);
 			flage1 = false;
 		}
 	}

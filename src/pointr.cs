@@ -20,11 +20,11 @@ public class pointr : MonoBehaviour
 	{
 		if (falsy < 40)
 		{
-			base.transform.Translate(1f * Time.deltaTime, 0f, 0f);
+			transform.Translate(1f * Time.deltaTime, 0f, 0f);
 		}
 		else if (falsy >= 40 && falsy <= 80)
 		{
-			base.transform.Translate(-1f * Time.deltaTime, 0f, 0f);
+			transform.Translate(-1f * Time.deltaTime, 0f, 0f);
 		}
 		if (falsy > 80)
 		{

@@ -18,14 +18,14 @@ public class tiree0 : MonoBehaviour
 
 	public void _on_click()
 	{
-		if (base.gameObject.name == "Tyre_Object")
+		if (gameObject.name == "Tyre_Object")
 		{
 			TyresHandler.selectedTyre = 1;
 		}
-		t0.SetActive(value: true);
-		new_t1.SetActive(value: false);
-		new_t2.SetActive(value: false);
-		new_t3.SetActive(value: false);
-		new_t4.SetActive(value: false);
+		t0.SetActive(true);
+		new_t1.SetActive(false);
+		new_t2.SetActive(false);
+		new_t3.SetActive(false);
+		new_t4.SetActive(false);
 	}
 }

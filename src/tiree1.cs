@@ -26,14 +26,14 @@ public class tiree1 : MonoBehaviour
 
 	public void on_clk()
 	{
-		if (base.gameObject.name == "Tyre_Object")
+		if (gameObject.name == "Tyre_Object")
 		{
 			TyresHandler.selectedTyre = 2;
 		}
-		t0.SetActive(value: false);
-		new_t1.SetActive(value: true);
-		new_t2.SetActive(value: false);
-		new_t3.SetActive(value: false);
-		new_t4.SetActive(value: false);
+		t0.SetActive(false);
+		new_t1.SetActive(true);
+		new_t2.SetActive(false);
+		new_t3.SetActive(false);
+		new_t4.SetActive(false);
 	}
 }

@@ -26,14 +26,14 @@ public class tiree3 : MonoBehaviour
 
 	public void on_clk()
 	{
-		if (base.gameObject.name == "Tyre_Object")
+		if (gameObject.name == "Tyre_Object")
 		{
 			TyresHandler.selectedTyre = 4;
 		}
-		new_t3.SetActive(value: true);
-		t0.SetActive(value: false);
-		new_t1.SetActive(value: false);
-		new_t2.SetActive(value: false);
-		new_t4.SetActive(value: false);
+		new_t3.SetActive(true);
+		t0.SetActive(false);
+		new_t1.SetActive(false);
+		new_t2.SetActive(false);
+		new_t4.SetActive(false);
 	}
 }

@@ -26,14 +26,14 @@ public class tiree4 : MonoBehaviour
 
 	public void on_clk()
 	{
-		if (base.gameObject.name == "Tyre_Object")
+		if (gameObject.name == "Tyre_Object")
 		{
 			TyresHandler.selectedTyre = 5;
 		}
-		t0.SetActive(value: false);
-		new_t1.SetActive(value: false);
-		new_t2.SetActive(value: false);
-		new_t3.SetActive(value: false);
-		new_t4.SetActive(value: true);
+		t0.SetActive(false);
+		new_t1.SetActive(false);
+		new_t2.SetActive(false);
+		new_t3.SetActive(false);
+		new_t4.SetActive(true);
 	}
 }
