@@ -53,9 +53,6 @@ public class Screw : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // fuk is unused, so every shrink and grow step below is a fixed amount per call, not per
-        // second.
-        float fuk = Time.deltaTime;
         if(drage == true && drage1 == true)
         {
             DragOrPickUp();

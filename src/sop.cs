@@ -41,10 +41,9 @@ public class sop : MonoBehaviour {
 		// passes box_point, then swaps in the next step's objects.
 		if (sahi && acha)
 		{
-			float x = Time.deltaTime;
 			if (box.transform.position.x <= box_point.position.x)
 			{
-				box.transform.Translate(3 * x, 0, 0);
+				box.transform.Translate(3 * Time.deltaTime, 0, 0);
 			}
 			else
 			{
@@ -68,7 +67,6 @@ public class sop : MonoBehaviour {
 		else if (flage && count != 0)
 		{
 			
-			float x = Time.deltaTime;
             if (GameObject.Find("sop").transform.position.x < sop_lastpos.position.x)
 			{
 				GameObject.Find("sop").transform.Translate(force * Time.deltaTime, 0, 0);

@@ -26,7 +26,6 @@ public class wind : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		float x = Time.deltaTime;
 		if (back)
 		{
             // The return is done only when both x and y are at or below wind_pos.
