@@ -9,7 +9,7 @@ using UnityEngine;
 public class gari : MonoBehaviour {
     public RectTransform stop1_pos;
     public RectTransform stop2_pos;
-    bool flage;
+    bool pauseOver;
     public GameObject boy_comrnt;
     public GameObject girl_comrnt;
     public GameObject girll;
@@ -21,20 +21,20 @@ public class gari : MonoBehaviour {
     public GameObject signr2;
     public GameObject home;
     public GameObject replay;
-    GameObject ref_car_psrent;
-    bool flage1 = true;
+    GameObject car;
+    bool wheelsTurning = true;
 
     void Start()
 
     {
         // Needs objects named "carr", "TyresParent" and "LastPanel" present when this starts.
-        ref_car_psrent = GameObject.Find("carr");
+        car = GameObject.Find("carr");
         //changing the parent of the car
-        ref_car_psrent.transform.parent = GameObject.Find("LastPanel").transform;
+        car.transform.parent = GameObject.Find("LastPanel").transform;
         GameObject.Find("TyresParent").transform.parent = GameObject.Find("LastPanel").transform;
         // Car and tyres are placed apart in local space; they then move by the same amount each
         // frame so they stay aligned.
-        ref_car_psrent.transform.localPosition = new Vector3(1010, -183, 0);
+        car.transform.localPosition = new Vector3(1010, -183, 0);
         GameObject.Find("TyresParent").transform.localPosition = new Vector3(917, -4, 0);
 
     }
@@ -42,13 +42,14 @@ public class gari : MonoBehaviour {
 
     void Update()
     {
-        if (ref_car_psrent.transform.position.x > stop1_pos.position.x)
+        if (car.transform.position.x > stop1_pos.position.x)
         {
             // Car and tyres use the same -2 units per second so the tyres stay under the car.
-            ref_car_psrent.transform.Translate(-2 * Time.deltaTime, 0, 0);
+            car.transform.Translate(-2 * Time.deltaTime, 0, 0);
             GameObject.Find("TyresParent").transform.Translate(-2 * Time.deltaTime, 0, 0);
-            // flage1 is false during the pause, so the wheels don't spin while the car is stopped.
-            if (flage1)
+            // wheelsTurning is false during the pause, so the wheels don't spin while the car is
+            // stopped.
+            if (wheelsTurning)
             {
                 // The tyre set is found by the selected index, so "TyerSet_" plus that value must
                 // exist in the scene.
@@ -57,51 +58,51 @@ public class gari : MonoBehaviour {
             }
 
             // Signs show as the car passes them from the right; once active they stay active.
-            if (ref_car_psrent.transform.position.x <= signl.transform.position.x)
+            if (car.transform.position.x <= signl.transform.position.x)
             {
                 signl.SetActive(true);
             }
-            if (ref_car_psrent.transform.position.x <= signr.transform.position.x)
+            if (car.transform.position.x <= signr.transform.position.x)
             {
                 signr.SetActive(true);
             }
-            if (ref_car_psrent.transform.position.x <= signl1.transform.position.x)
+            if (car.transform.position.x <= signl1.transform.position.x)
             {
                 signl1.SetActive(true);
             }
-            if (ref_car_psrent.transform.position.x <= signr1.transform.position.x)
+            if (car.transform.position.x <= signr1.transform.position.x)
             {
                 signr1.SetActive(true);
             }
             boy_comrnt.SetActive(true);
         }
-        else if (!flage)
+        else if (!pauseOver)
         {
             girl_comrnt.SetActive(true);
             // Runs every frame while the car sits at stop1 until the pause is over, so several
             // wait coroutines start; the first to end lets the second leg begin.
             StartCoroutine("wait");
         }
-        // flage is set only after the pause, so the second leg can't start before it.
-        if (flage) {
+        // pauseOver is set only after the pause, so the second leg can't start before it.
+        if (pauseOver) {
             // Both legs check the same x, so stop2_pos must be further left than stop1_pos.
-            if (ref_car_psrent.transform.position.x > stop2_pos.position.x)
+            if (car.transform.position.x > stop2_pos.position.x)
             {
-                ref_car_psrent.transform.Translate(-2 * Time.deltaTime, 0, 0);
+                car.transform.Translate(-2 * Time.deltaTime, 0, 0);
                 GameObject.Find("TyresParent").transform.Translate(-2 * Time.deltaTime, 0, 0);
-                if (ref_car_psrent.transform.position.x <= signl1.transform.position.x)
+                if (car.transform.position.x <= signl1.transform.position.x)
                 {
                     signl1.SetActive(true);
                 }
-                if (ref_car_psrent.transform.position.x <= signr1.transform.position.x)
+                if (car.transform.position.x <= signr1.transform.position.x)
                 {
                     signr1.SetActive(true);
                 }
-                if (ref_car_psrent.transform.position.x <= signl2.transform.position.x)
+                if (car.transform.position.x <= signl2.transform.position.x)
                 {
                     signl2.SetActive(true);
                 }
-                if (ref_car_psrent.transform.position.x <= signr2.transform.position.x)
+                if (car.transform.position.x <= signr2.transform.position.x)
                 {
                     signr2.SetActive(true);
                 }
@@ -118,12 +119,12 @@ public class gari : MonoBehaviour {
         // Stops the wheels for the pause, then spins them again at 200 degrees per second.
         GameObject.Find("TyerSet_" + TyresHandler.selectedTyre).transform.Find("Front").GetComponent<Rigidbody2D>().angularVelocity = 0;
         GameObject.Find("TyerSet_" + TyresHandler.selectedTyre).transform.Find("back").GetComponent<Rigidbody2D>().angularVelocity = 0;
-        flage1 = false;
+        wheelsTurning = false;
         yield return new WaitForSeconds(6f);
         GameObject.Find("TyerSet_" + TyresHandler.selectedTyre).transform.Find("Front").GetComponent<Rigidbody2D>().angularVelocity = 200;
         GameObject.Find("TyerSet_" + TyresHandler.selectedTyre).transform.Find("back").GetComponent<Rigidbody2D>().angularVelocity = 200;
-        flage = true;
-        flage1 = true;
+        pauseOver = true;
+        wheelsTurning = true;
         girl_comrnt.SetActive(false);
         // All comment objects are hidden together when the pause ends.
         girll.SetActive(false);
