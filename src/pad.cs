@@ -11,7 +11,7 @@ public class pad : MonoBehaviour
 {
 	public static pad instance;
 
-	private bool _star;
+	private bool _started;
 
 	private bool _back;
 
@@ -37,11 +37,11 @@ public class pad : MonoBehaviour
 
 	private int Count;
 
-	private bool flagy = true;
+	private bool slidingIn = true;
 
-	private bool flage = true;
+	private bool upperEnabled = true;
 
-	private bool flage1 = true;
+	private bool lowerEnabled = true;
 
 	private void Start()
 	{
@@ -54,16 +54,16 @@ public class pad : MonoBehaviour
 
 	private void Update()
 	{
-		if (_star)
+		if (_started)
 		{
-			if (transform.position.x < stop_pos.position.x && flagy)
+			if (transform.position.x < stop_pos.position.x && slidingIn)
 			{
 				transform.Translate(2f * Time.deltaTime, 0f, 0f);
 			}
 			if (_back)
 			{
-				// Clearing flagy stops the rightward slide for good once the return begins.
-				flagy = false;
+				// Clearing slidingIn stops the rightward slide for good once the return begins.
+				slidingIn = false;
 				if (transform.position.x > initial_pos.position.x)
 				{
 					transform.Translate(-2f * Time.deltaTime, 0f, 0f);
@@ -71,7 +71,7 @@ public class pad : MonoBehaviour
 				else
 				{
 					pad1.instance._start();
-					_star = false;
+					_started = false;
 				}
 			}
 		}
@@ -79,7 +79,7 @@ public class pad : MonoBehaviour
 
 	public void _start()
 	{
-		_star = true;
+		_started = true;
 	}
 
 	public void _back_start()
@@ -89,18 +89,18 @@ public class pad : MonoBehaviour
 
 	/// <summary>
 	/// Upper button. From rest: t0 appears, t1 and t2 shift into t2's and t3's slots, t3 hides;
-	/// flage stays cleared so another press does nothing until the lower button steps back.
+	/// upperEnabled stays cleared so another press does nothing until the lower button steps back.
 	/// </summary>
 	private void TaskOnClick()
 	{
-		if (Count1 == 0 && flage)
+		if (Count1 == 0 && upperEnabled)
 		{
 			Count = 1;
 			t0.SetActive(true);
 			t1.transform.position = t2.transform.position;
 			t2.transform.position = t3.transform.position;
 			t3.SetActive(false);
-			flage = false;
+			upperEnabled = false;
 		}
 		else if (Count1 == 1)
 		{
@@ -110,9 +110,9 @@ public class pad : MonoBehaviour
 			t2.transform.position = t3.transform.position;
 			t3.transform.position = t4.transform.position;
 			t4.SetActive(false);
-			flage1 = true;
+			lowerEnabled = true;
 		}
-		else if (Count1 == 2 && flage)
+		else if (Count1 == 2 && upperEnabled)
 		{
 			Count = 1;
 			Vector3 position = t2.transform.position;
@@ -120,13 +120,13 @@ public class pad : MonoBehaviour
 			t2.transform.position = t3.transform.position;
 			t1.transform.position = position;
 			t3.SetActive(false);
-			flage = false;
+			upperEnabled = false;
 		}
 	}
 
 	private void TaskOnClick1()
 	{
-		if (Count == 0 && flage1)
+		if (Count == 0 && lowerEnabled)
 		{
 			Count1 = 1;
 			Vector3 position = t2.transform.position;
@@ -134,7 +134,7 @@ public class pad : MonoBehaviour
 			t3.transform.position = position;
 			t1.SetActive(false);
 			t4.SetActive(true);
-			flage1 = false;
+			lowerEnabled = false;
 		}
 		else if (Count == 1)
 		{
@@ -145,9 +145,9 @@ public class pad : MonoBehaviour
 			t2.transform.position = position;
 			t0.SetActive(false);
 			t3.SetActive(true);
-			flage = true;
+			upperEnabled = true;
 		}
-		else if (Count == 2 && flage1)
+		else if (Count == 2 && lowerEnabled)
 		{
 			Count1 = 1;
 			Vector3 position = t1.transform.position;
@@ -155,7 +155,7 @@ public class pad : MonoBehaviour
 			t2.transform.position = position;
 			t1.SetActive(false);
 			t4.SetActive(true);
-			flage1 = false;
+			lowerEnabled = false;
 		}
 	}
 }
