@@ -52,7 +52,7 @@ public class cleaner : MonoBehaviour
 
 	private bool drage = true;
 
-	private bool flage = true;
+	private bool snapping = true;
 
 	private void Start()
 	{
@@ -72,7 +72,7 @@ public class cleaner : MonoBehaviour
 				DragOrPickUp();
 				GameObject.Find("point4").GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
 			}
-			else if (transform.position != limit_point.position && flage)
+			else if (transform.position != limit_point.position && snapping)
 			{
 				// A 3-unit step lands on limit_point almost at once; switching off both colliders
 				// ends trigger contacts.
@@ -82,7 +82,7 @@ public class cleaner : MonoBehaviour
 			}
 			else
 			{
-				flage = false;
+				snapping = false;
 				GameObject.Find("point4").GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
 				// Stroke cycle: count 0–7 steps 0.033 toward exceed_point (up to 0.264 units),
 				// count 8–14 steps back toward limit_point, and at 15 count resets and count_count

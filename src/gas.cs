@@ -41,15 +41,15 @@ public class gas : MonoBehaviour
 
 	private bool drage = true;
 
-	private bool flage = true;
+	private bool limitPhase = true;
 
 	private bool _start = true;
 
-	private bool flage1 = true;
+	private bool exceedPhase = true;
 
 	private bool set = true;
 
-	private bool flag = true;
+	private bool sliding = true;
 
 	public RectTransform return_pos;
 
@@ -76,18 +76,18 @@ public class gas : MonoBehaviour
 	{
 		if (_start)
 		{
-			// Slide phase at 2 units per second; flag is cleared when dragging starts, so sliding
+			// Slide phase at 2 units per second; sliding is cleared when dragging starts, so sliding
 			// never resumes afterwards.
-			if (transform.position.x < stop_point.position.x && flag)
+			if (transform.position.x < stop_point.position.x && sliding)
 			{
 				transform.Translate(2f * Time.deltaTime, 0f, 0f);
 			}
 			else if (drage)
 			{
-				flag = false;
+				sliding = false;
 				DragOrPickUp();
 			}
-			else if (transform.position != limit_point.position && flage)
+			else if (transform.position != limit_point.position && limitPhase)
 			{
 				// A 3-unit step per frame usually reaches limit_point at once; disabling both
 				// colliders stops further trigger contacts.
@@ -95,27 +95,27 @@ public class gas : MonoBehaviour
 				GameObject.Find("gas").GetComponent<Collider2D>().enabled = false;
 				GameObject.Find("tiree").GetComponent<Collider2D>().enabled = false;
 			}
-			else if (transform.position == limit_point.position && flage)
+			else if (transform.position == limit_point.position && limitPhase)
 			{
 				GameObject.Find("pin").GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
 				StartCoroutine("wait");
 			}
 			else
 			{
-				flage = false;
-				if (transform.position != exceed_point.position && flage1)
+				limitPhase = false;
+				if (transform.position != exceed_point.position && exceedPhase)
 				{
 					// Fixed 0.033-unit step per frame, not scaled by deltaTime: a 0.33-unit gap
 					// takes ten frames.
 					transform.position = Vector3.MoveTowards(transform.position, exceed_point.position, 0.033f);
 				}
-				else if (transform.position == exceed_point.position && flage1)
+				else if (transform.position == exceed_point.position && exceedPhase)
 				{
 					StartCoroutine("wait1");
 				}
 				else
 				{
-					flage1 = false;
+					exceedPhase = false;
 					if (transform.position != return_pos.position)
 					{
 						// Each frame still away from return_pos calls pad._start, which only sets
@@ -174,13 +174,13 @@ public class gas : MonoBehaviour
 	{
 		yield return new WaitForSeconds(3f);
 		fit_tiree.SetActive(true);
-		flage = false;
+		limitPhase = false;
 	}
 
 	private IEnumerator wait1()
 	{
 		yield return new WaitForSeconds(3f);
 		fit_tiree2.SetActive(true);
-		flage1 = false;
+		exceedPhase = false;
 	}
 }

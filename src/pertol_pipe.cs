@@ -26,7 +26,7 @@ public class pertol_pipe : MonoBehaviour {
     public GameObject next_scen;
     public GameObject open_petrol;
     bool drage=true;
-    bool flage=true;
+    bool snapping=true;
 	public RectTransform petrol_initial;
 	// Use this for initialization
 	void Start () {
@@ -52,7 +52,7 @@ public class pertol_pipe : MonoBehaviour {
                 this.GetComponent<Collider2D>().enabled = true;
                 DragOrPickUp();
             }
-            else if (this.transform.position != fix_point.position && flage)
+            else if (this.transform.position != fix_point.position && snapping)
             {
                 // Moves at most 3 units per frame, so the snap ends within a few frames.
                 this.transform.position = Vector3.MoveTowards(this.transform.position, fix_point.position, 3);
@@ -62,7 +62,7 @@ public class pertol_pipe : MonoBehaviour {
             }
             else
             {
-                flage = false;
+                snapping = false;
                 GameObject.Find("point5").GetComponent<Image>().color = new Color(1, 1, 1, 0);
                 // Counts frames rather than seconds, so the wait before leaving depends on frame
                 // rate; at 60 fps 100 frames is about 1.7 s.

@@ -15,11 +15,11 @@ public class sop : MonoBehaviour {
     bool draggingItem=false;
     GameObject placeHolder;
     Vector2 touchOffset;
-	bool flage = false;
+	bool soapActive = false;
 	int count = 0;
 	public RectTransform sop_lastpos;
 	public pipe dee_active;
-	bool sahi;
+	bool boxStarted;
 	public RectTransform box_point;
 	public GameObject box;
 	public GameObject front_box;
@@ -37,9 +37,9 @@ public class sop : MonoBehaviour {
 
     // Update is called once per frame
     void Update() {
-		// Sai sets sahi and Saii clears acha; the box moves right at 3 units per second until it
-		// passes box_point, then swaps in the next step's objects.
-		if (sahi && acha)
+		// Sai sets boxStarted and Saii clears boxEnabled; the box moves right at 3 units per second
+		// until it passes box_point, then swaps in the next step's objects.
+		if (boxStarted && boxEnabled)
 		{
 			if (box.transform.position.x <= box_point.position.x)
 			{
@@ -59,12 +59,12 @@ public class sop : MonoBehaviour {
 		}
 		// count stays 0 until the car is touched after the bubbles are full; after that the soap
 		// leaves instead of being dragged.
-		if (flage && count==0)
+		if (soapActive && count==0)
 		{
 			GameObject.Find("pp").GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
 			DragOrPickUp();
 		}
-		else if (flage && count != 0)
+		else if (soapActive && count != 0)
 		{
 			
             if (GameObject.Find("sop").transform.position.x < sop_lastpos.position.x)
@@ -74,10 +74,10 @@ public class sop : MonoBehaviour {
 			}
 			else if (GameObject.Find("sop").transform.position.x >= sop_lastpos.position.x)
 			{
-				// Runs once per exit because flage is cleared right after, which stops this
+				// Runs once per exit because soapActive is cleared right after, which stops this
 				// branch.
 				partical_collision.Instance.sign();
-				flage = false;
+				soapActive = false;
 				GameObject.Find("car").GetComponent<BoxCollider2D>().enabled = false;
 				GameObject.Find("pp").GetComponent<Image>().color = new Color(1f, 1f, 1f, 0f);
 				// Hands control back to the pipe.
@@ -99,7 +99,7 @@ public class sop : MonoBehaviour {
 	float fix = 2f;
 	float gix = 2f;
 	float go = 0.2f;
-	bool acha = true;
+	bool boxEnabled = true;
 	
 	public void OnTriggerEnter2D(Collider2D coll)
 	{
@@ -235,7 +235,7 @@ public class sop : MonoBehaviour {
 	/// </summary>
 	public void ok()
 	{
-		flage = true;
+		soapActive = true;
 	}
 
 	void wait()
@@ -245,12 +245,12 @@ public class sop : MonoBehaviour {
 
 	public void Sai()
 	{
-		sahi = true;
+		boxStarted = true;
 	}
 
 	public void Saii()
 	{
-		acha = false;
+		boxEnabled = false;
 	}
 
 }
