@@ -39,7 +39,7 @@ using UnityEngine;
         {
             
         }    
-        void gg()
+        void ReleaseHandle()
     {
         handle.SetActive(true);        
         handle1.SetActive(false);
@@ -63,9 +63,9 @@ using UnityEngine;
                 // in step.
                 stand3.transform.position=point1.position;
                 GameObject.Find("handle_p").GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 0f);
-                // gg swaps the two handle sprites back after 0.2 s, which gives the handle a short
-                // press animation.
-                Invoke("gg", 0.2f);
+                // ReleaseHandle swaps the two handle sprites back after 0.2 s, which gives the handle
+                // a short press animation.
+                Invoke("ReleaseHandle", 0.2f);
                 // Only the first press brings handle_p back, 0.2 s later; after the second press
                 // it stays transparent.
                 StartCoroutine(wait());
@@ -78,7 +78,7 @@ using UnityEngine;
                 stand2.SetActive(false);
                 stand4.SetActive(true);
                 stand3.transform.position = point4.position;
-                Invoke("gg", 0.2f);
+                Invoke("ReleaseHandle", 0.2f);
                 pipe.Fix();
                 GameObject.Find("handle_p").GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 0f);
             

@@ -40,9 +40,9 @@ public class Screw : MonoBehaviour
     float go4 = 0.02f;
     float goo4 = 0.02f;
     bool enable = true;
-    bool drage1 = true;
-    bool Lala = true;
-    bool check = false;
+    bool dentsLeft = true;
+    bool firstDrag = true;
+    bool showDents = false;
     // Start is called before the first frame update
     void Start()
     {
@@ -53,20 +53,20 @@ public class Screw : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if(drage == true && drage1 == true)
+        if(drage == true && dentsLeft == true)
         {
             DragOrPickUp();
-            // Lala stops the dent overlays from being set opaque again on later frames; they are
+            // firstDrag stops the dent overlays from being set opaque again on later frames; they are
             // only hidden one by one as each dent is cleared.
-            if (Lala == true)
+            if (firstDrag == true)
             {
-                Lala = false;
-                check=true;
+                firstDrag = false;
+                showDents=true;
             }
         }
-        if(check==true)
+        if(showDents==true)
         {
-            check = false;
+            showDents = false;
             GameObject.Find("dent0").GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 1f);
             GameObject.Find("dent022").GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 1f);
             GameObject.Find("dent03").GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 1f);
@@ -257,7 +257,7 @@ public class Screw : MonoBehaviour
             GameObject.Find("dent3").GetComponent<BoxCollider2D>().enabled = false;
             GameObject.Find("dent4").GetComponent<BoxCollider2D>().enabled = false;
             enable = false;
-            drage1 = false;
+            dentsLeft = false;
             move = true;
         }
     }

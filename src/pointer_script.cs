@@ -12,7 +12,7 @@ public class pointer_script : MonoBehaviour
 
 	}
 	bool active;
-	int falsy = 0;
+	int frame = 0;
 
 	bool condition = true;
 
@@ -21,18 +21,18 @@ public class pointer_script : MonoBehaviour
 	{
 		// The count goes from 0 up to 81 frames; it moves up for frames 0 to 39 and down for 40 to
 		// 80, so the cycle depends on frame rate.
-		if (falsy < 40)
+		if (frame < 40)
 		{
 			transform.Translate(0, 1 * Time.deltaTime, 0);
 		}
-		else if (falsy >= 40 && falsy <= 80)
+		else if (frame >= 40 && frame <= 80)
 		{
 			transform.Translate(0, -1 * Time.deltaTime, 0);
 		}
-		if (falsy > 80)
+		if (frame > 80)
 		{
-			falsy = 0;
+			frame = 0;
 		}
-		falsy++;
+		frame++;
 	}
 }

@@ -1,5 +1,5 @@
 /*
- * Swings the object by frame count: right at 1 unit/second while falsy < 40, left through 80, then
+ * Swings the object by frame count: right at 1 unit/second while frame < 40, left through 80, then
  * restarts.
  */
 using UnityEngine;
@@ -10,7 +10,7 @@ public class pointr : MonoBehaviour
 
 	private bool condition = true;
 
-	private int falsy;
+	private int frame;
 
 	private void Start()
 	{
@@ -18,18 +18,18 @@ public class pointr : MonoBehaviour
 
 	private void Update()
 	{
-		if (falsy < 40)
+		if (frame < 40)
 		{
 			transform.Translate(1f * Time.deltaTime, 0f, 0f);
 		}
-		else if (falsy >= 40 && falsy <= 80)
+		else if (frame >= 40 && frame <= 80)
 		{
 			transform.Translate(-1f * Time.deltaTime, 0f, 0f);
 		}
-		if (falsy > 80)
+		if (frame > 80)
 		{
-			falsy = 0;
+			frame = 0;
 		}
-		falsy++;
+		frame++;
 	}
 }
