@@ -31,14 +31,14 @@ public class Screw : MonoBehaviour
 
     public GameObject Next_scene;
 
-    float go = 0.02f;
-    float goo = 0.02f;
-    float go2 = 0.02f;
-    float goo2 = 0.02f;
-    float go3 = 0.02f;
-    float goo3 = 0.02f;
-    float go4 = 0.02f;
-    float goo4 = 0.02f;
+    float dentStepY = 0.02f;
+    float dentStepX = 0.02f;
+    float dent2StepY = 0.02f;
+    float dent2StepX = 0.02f;
+    float dent3StepY = 0.02f;
+    float dent3StepX = 0.02f;
+    float dent4StepY = 0.02f;
+    float dent4StepX = 0.02f;
     bool enable = true;
     bool dentsLeft = true;
     bool firstDrag = true;
@@ -179,14 +179,14 @@ public class Screw : MonoBehaviour
             // step is set to 0 and stays there.
             if (GameObject.Find("dent").transform.localScale.y <= 0f)
             {
-                go = 0f;
+                dentStepY = 0f;
             }
             if (GameObject.Find("dent").transform.localScale.x <= 0f)
             {
-                goo = 0f;
+                dentStepX = 0f;
             }
-            GameObject.Find("dent").transform.localScale = new Vector3(GameObject.Find("dent").transform.localScale.x - goo, GameObject.Find("dent").transform.localScale.y - go, GameObject.Find("dent").transform.localScale.z);
-            if (go <= 0f && goo <= 0f)
+            GameObject.Find("dent").transform.localScale = new Vector3(GameObject.Find("dent").transform.localScale.x - dentStepX, GameObject.Find("dent").transform.localScale.y - dentStepY, GameObject.Find("dent").transform.localScale.z);
+            if (dentStepY <= 0f && dentStepX <= 0f)
             {
                 GameObject.Find("dent0").GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 0f);
             }
@@ -199,14 +199,14 @@ public class Screw : MonoBehaviour
             // dent.
             if (GameObject.Find("dent2").transform.localScale.y >= 0f)
             {
-                go2 = 0f;
+                dent2StepY = 0f;
             }
             if (GameObject.Find("dent2").transform.localScale.x >= 0f)
             {
-                goo2 = 0f;
+                dent2StepX = 0f;
             }
-            GameObject.Find("dent2").transform.localScale = new Vector3(GameObject.Find("dent2").transform.localScale.x + goo2, GameObject.Find("dent2").transform.localScale.y + go2, GameObject.Find("dent2").transform.localScale.z);
-            if (go2 <= 0f && goo2 <= 0f)
+            GameObject.Find("dent2").transform.localScale = new Vector3(GameObject.Find("dent2").transform.localScale.x + dent2StepX, GameObject.Find("dent2").transform.localScale.y + dent2StepY, GameObject.Find("dent2").transform.localScale.z);
+            if (dent2StepY <= 0f && dent2StepX <= 0f)
             {
                 GameObject.Find("dent022").GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 0f);
             }
@@ -216,14 +216,14 @@ public class Screw : MonoBehaviour
             Invoke("wait", 2f);
             if (GameObject.Find("dent3").transform.localScale.y >= 0f)
             {
-                go3 = 0f;
+                dent3StepY = 0f;
             }
             if (GameObject.Find("dent3").transform.localScale.x >= 0f)
             {
-                goo3 = 0f;
+                dent3StepX = 0f;
             }
-            GameObject.Find("dent3").transform.localScale = new Vector3(GameObject.Find("dent3").transform.localScale.x + goo3, GameObject.Find("dent3").transform.localScale.y + go3, GameObject.Find("dent3").transform.localScale.z);
-            if (go3 <= 0f && goo3 <= 0f)
+            GameObject.Find("dent3").transform.localScale = new Vector3(GameObject.Find("dent3").transform.localScale.x + dent3StepX, GameObject.Find("dent3").transform.localScale.y + dent3StepY, GameObject.Find("dent3").transform.localScale.z);
+            if (dent3StepY <= 0f && dent3StepX <= 0f)
             {
                 GameObject.Find("dent03").GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 0f);
             }
@@ -233,14 +233,14 @@ public class Screw : MonoBehaviour
             Invoke("wait", 2f);
             if (GameObject.Find("dent4").transform.localScale.y >= 0f)
             {
-                go4 = 0f;
+                dent4StepY = 0f;
             }
             if (GameObject.Find("dent4").transform.localScale.x >= 0f)
             {
-                goo4 = 0f;
+                dent4StepX = 0f;
             }
-            GameObject.Find("dent4").transform.localScale = new Vector3(GameObject.Find("dent4").transform.localScale.x + goo4, GameObject.Find("dent4").transform.localScale.y + go4, GameObject.Find("dent4").transform.localScale.z);
-            if (go4 <= 0f && goo4 <= 0f)
+            GameObject.Find("dent4").transform.localScale = new Vector3(GameObject.Find("dent4").transform.localScale.x + dent4StepX, GameObject.Find("dent4").transform.localScale.y + dent4StepY, GameObject.Find("dent4").transform.localScale.z);
+            if (dent4StepY <= 0f && dent4StepX <= 0f)
             {
                 GameObject.Find("dent04").GetComponent<UnityEngine.UI.Image>().color = new Color(1f, 1f, 1f, 0f);
 
@@ -249,7 +249,7 @@ public class Screw : MonoBehaviour
 
         // All eight steps must be zero; then the dent colliders are turned off and the move to
         // screw_pos starts.
-        if ((go == 0) && (goo == 0) && (go2 == 0) && (goo2 == 0) && (go3 == 0) && (goo3 == 0) && (go4 == 0) && (goo4 == 0))
+        if ((dentStepY == 0) && (dentStepX == 0) && (dent2StepY == 0) && (dent2StepX == 0) && (dent3StepY == 0) && (dent3StepX == 0) && (dent4StepY == 0) && (dent4StepX == 0))
         {
 
             GameObject.Find("dent").GetComponent<BoxCollider2D>().enabled = false;
